@@ -186,12 +186,12 @@ public static class Levels
 
 	private static FieldInfo Field(object target, string field)
 	{
-		Type type = target.GetType();
-		while (type.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) == null)
+		FieldInfo info = null;
+		for (Type type = target.GetType(); info == null; type = type.BaseType)
 		{
-			type = type.BaseType;
+			info = type.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 		}
-		return type.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+		return info;
 	}
 
 	/// <summary>
