@@ -49,7 +49,7 @@ public static class Program
 		case "gizmos":
 			foreach (GameObject o in Player.Objects().Where(o => o.activeInHierarchy))
 			{
-				Send(o, "OnDrawGizmos");
+				Player.Send(o.GetComponents<MonoBehaviour>(), "OnDrawGizmos");
 			}
 			break;
 		default:
@@ -80,7 +80,7 @@ public static class Program
 		{
 			for (Transform target = button.transform; target != null; target = target.parent)
 			{
-				if (Send(target.gameObject, name))
+				if (Player.Send(target.gameObject.GetComponents<MonoBehaviour>(), name))
 				{
 					return true;
 				}
@@ -88,16 +88,6 @@ public static class Program
 		}
 		Console.WriteLine(name + " can't be clicked");
 		return false;
-	}
-
-	private static bool Send(GameObject target, string methodName)
-	{
-		bool received = false;
-		foreach (MonoBehaviour b in target.GetComponents<MonoBehaviour>())
-		{
-			received |= Player.Call(b, methodName);
-		}
-		return received;
 	}
 
 	/// <summary>

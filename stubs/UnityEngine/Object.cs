@@ -171,12 +171,7 @@ namespace UnityEngine
 		/// </summary>
 		public void BroadcastMessage(string methodName, SendMessageOptions options)
 		{
-			bool received = false;
-			foreach (MonoBehaviour b in GetComponentsInChildren<MonoBehaviour>())
-			{
-				received |= Player.Call(b, methodName);
-			}
-			if (!received && options == SendMessageOptions.RequireReceiver)
+			if (!Player.Send(GetComponentsInChildren<MonoBehaviour>(), methodName) && options == SendMessageOptions.RequireReceiver)
 			{
 				Debug.LogError("BroadcastMessage " + methodName + " has no receiver!", this);
 			}

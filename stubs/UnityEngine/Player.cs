@@ -203,6 +203,19 @@ namespace UnityEngine
 		}
 
 		/// <summary>
+		/// Calls the method on each of the behaviours; false when none has it.
+		/// </summary>
+		public static bool Send(IEnumerable<MonoBehaviour> behaviours, string methodName)
+		{
+			bool received = false;
+			foreach (MonoBehaviour b in behaviours)
+			{
+				received |= Call(b, methodName);
+			}
+			return received;
+		}
+
+		/// <summary>
 		/// Calls a behaviour's parameterless method by name, public or private; false when it has none.
 		/// </summary>
 		public static bool Call(MonoBehaviour behaviour, string methodName)
