@@ -34,7 +34,7 @@ public class Follower : MonoBehaviour, IInitializable
 	/// </summary>
 	void Update()
 	{
-		if (currentTarget) 
+		if (isMoving && currentTarget) 
 		{
 			transform.position = Vector3.MoveTowards(transform.position, currentTarget.Position, Speed * Time.deltaTime);
 			transform.LookAt(currentTarget.transform);

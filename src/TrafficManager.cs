@@ -65,15 +65,15 @@ public class TrafficManager : Singleton<TrafficManager>
 	}
 
 	/// <summary>
-	/// Single gives 1. Rare gives ceil(size × 0.1), so 23 waypoints give 3. Any other rarity gives
-	/// ceil(size × 0.5 to 0.7), so 23 give 12 to 17.
+	/// Single gives 1, or 0 when there are no waypoints. Rare gives ceil(size × 0.1), so 23
+	/// waypoints give 3. Any other rarity gives ceil(size × 0.5 to 0.7), so 23 give 12 to 17.
 	/// </summary>
 	private int NumOfVehicles(int roadSize, Helper.Rarity rarity)
 	{
 		switch(rarity)
 		{
 		case Helper.Rarity.Single:
-			return 1;
+			return roadSize > 0 ? 1 : 0;
 		case Helper.Rarity.Rare:
 			return Mathf.CeilToInt(roadSize * RaritySpawn);
 		}
