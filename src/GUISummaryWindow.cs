@@ -28,10 +28,10 @@ public class GUISummaryWindow : MonoBehaviour, IGUIWindow<GameSummary>
 		gameObject.SetActive (false);
 	}
 
-	public void PrepareWindow (GameSummary t)
+	public void PrepareWindow (GameSummary summary)
 	{
-		titleLabel.text = PlayerTitle (t.GameResult);
-		medalSprite.spriteName = PlayerMedal (t.GameResult);
+		titleLabel.text = PlayerTitle (summary.GameResult);
+		medalSprite.spriteName = PlayerMedal (summary.GameResult);
 	}
 
 	private string PlayerTitle(Helper.GameResult result)

@@ -80,7 +80,7 @@ public class SectorListenerScript : MonoBehaviour, IEventHandler, IInitializable
 		switch(type)
 		{
 		case Helper.QuestionType.Positive:
-			PosiviteReaction();
+			PositiveReaction();
 			break;
 		case Helper.QuestionType.Negative:
 			NegativeReaction();
@@ -91,7 +91,7 @@ public class SectorListenerScript : MonoBehaviour, IEventHandler, IInitializable
 		}
 	}
 
-	private void PosiviteReaction()
+	private void PositiveReaction()
 	{
 		sectorScript.ChangeState(Helper.ChangeState.Up);
 	}

@@ -27,8 +27,8 @@ public class SectorVisual : MonoBehaviour, IInitializable {
 	/// <summary>
 	/// Starting again while one runs overwrites both callbacks shared by the running coroutine.
 	/// </summary>
-	public void ChangeBuildings(GameObject newBuilding, Action <GameObject> changleBuildingAction, Action onFinishAction) {
-		OnChangeBuilding = changleBuildingAction;
+	public void ChangeBuildings(GameObject newBuilding, Action <GameObject> changeBuildingAction, Action onFinishAction) {
+		OnChangeBuilding = changeBuildingAction;
 		OnFinishChangingAction = onFinishAction;
 		StartCoroutine(ChangingEnumerator(newBuilding));
 	}
