@@ -41,7 +41,7 @@ public class Follower : MonoBehaviour, IInitializable
 			
 			// The next target is chosen within 5 units, so vehicles turn before touching each
 			// waypoint.
-			if ((Vector3.Distance(transform.position, currentTarget.Position) < 5f)) 
+			if (Vector3.Distance(transform.position, currentTarget.Position) < 5f) 
 			{
 				currentTarget = currentTarget.GetNextWaypoint;
 			}

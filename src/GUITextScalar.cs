@@ -38,7 +38,7 @@ public class GUITextScalar : MonoBehaviour {
                 prevValue = Screen.height;
                 scale = Screen.height / scaleBase;
 
-                guiText.pixelOffset = new Vector3(_basePosition.x * scale, _basePosition.y * scale);
+                guiText.pixelOffset = new Vector2(_basePosition.x * scale, _basePosition.y * scale);
                 guiText.fontSize = (int)(_baseFontSize * scale);
             }
         }
