@@ -6,10 +6,10 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// One test a job, through the start's levels, driven with its wait and click. The engine is
-/// static, so the tests of this one class run one at a time.
+/// One test for each thing the game does, through the start's levels, driven with its wait and
+/// click. The engine is static, so the tests of this one class run one at a time.
 /// </summary>
-public class JobTests
+public class GameTests
 {
 	private static T Find<T>(string name)
 	{
@@ -43,7 +43,7 @@ public class JobTests
 	[InlineData(SplashManager.modeType.withFadeIn)]
 	[InlineData(SplashManager.modeType.withoutFadeIn)]
 	[InlineData(SplashManager.modeType.withoutAny)]
-	public void J1_SplashFadesByModeThenLoadsTheMenu(SplashManager.modeType mode)
+	public void SplashFadesByModeThenLoadsTheMenu(SplashManager.modeType mode)
 	{
 		Program.Start();
 		Find<SplashManager>("Splash").Mode = mode;
@@ -68,7 +68,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J2_MenuCreditsLockTheButtonsStartAndQuit()
+	public void MenuCreditsLockTheButtonsStartAndQuit()
 	{
 		StartLevel(1);
 		string[] buttons = { "StartGame", "ShowCredits", "QuitGame" };
@@ -90,7 +90,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J3_SunriseThenWelcomeWhoseStartBeginsTheFirstCycle()
+	public void SunriseThenWelcomeWhoseStartBeginsTheFirstCycle()
 	{
 		StartLevel(2);
 		Program.Wait(3.4f);
@@ -113,7 +113,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J4_AnswersAreScoredForceTheFollowUpOnceAndTheCountdownAnswersTheDefault()
+	public void AnswersAreScoredForceTheFollowUpOnceAndTheCountdownAnswersTheDefault()
 	{
 		StartFirstQuestion();
 		GameManager game = Find<GameManager>("GameManager");
@@ -136,7 +136,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J5_ListeningSectorsChangeLevelUnlessAtAnEnd()
+	public void ListeningSectorsChangeLevelUnlessAtAnEnd()
 	{
 		StartFirstQuestion();
 		SectorScript harbour = Find<SectorScript>("Harbour");
@@ -171,7 +171,7 @@ public class JobTests
 	[InlineData("Answer1 Answer1 Answer1 Answer1", "The city prospers", "shieldZlota")]
 	[InlineData("Answer1 Answer1 - -", "The city endures", "shieldNeutralna")]
 	[InlineData("- - - -", "The city lives in terror", "shieldDemoniczna")]
-	public void J6_TheSummaryShowsTheResultOfTheScoreWithInclusiveMarks(string answers, string title, string medal)
+	public void TheSummaryShowsTheResultOfTheScoreWithInclusiveMarks(string answers, string title, string medal)
 	{
 		StartFirstQuestion();
 		AudioSource finish = Find<AudioSource>("SoundManager");
@@ -199,7 +199,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J7_VehiclesSpawnByRarityAndDriveFromWaypointToWaypoint()
+	public void VehiclesSpawnByRarityAndDriveFromWaypointToWaypoint()
 	{
 		StartLevel(2);
 		Follower[] vehicles = Find<Transform>("Vehicles").gameObject.GetComponentsInChildren<Follower>();
@@ -220,7 +220,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J8_TheCameraRigTurnsAtRotationSpeed()
+	public void TheCameraRigTurnsAtRotationSpeed()
 	{
 		StartLevel(2);
 		Transform rig = Find<Transform>("CameraRig");
@@ -230,7 +230,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J9_GuiTextAndTextureScaleWithTheScreen()
+	public void GuiTextAndTextureScaleWithTheScreen()
 	{
 		Program.Start();
 		Program.Run("screen 1280 960");
@@ -249,7 +249,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J10_GizmosDrawASpherePerWaypointAndALinePerNeighbour()
+	public void GizmosDrawASpherePerWaypointAndALinePerNeighbour()
 	{
 		StartLevel(2);
 		TextWriter console = Console.Out;
